@@ -1,0 +1,7 @@
+// Stand-in for the TextMesh Pro package: only the namespace that `using TMPro;` names.
+namespace TMPro
+{
+    internal class TMP_Namespace
+    {
+    }
+}
