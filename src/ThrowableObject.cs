@@ -1,0 +1,5 @@
+public enum ThrowableObject
+{
+    JetPlane,
+    ShooterJet
+}

@@ -1,0 +1,5 @@
+public enum Vehicles
+{
+    YellowCar,
+    BlackCar
+}
