@@ -362,8 +362,8 @@ public class TroopAI : MonoBehaviour
         _inTrenched = true;
     }
     /// <summary>
-    /// Short random delay before halting; unlike StopCourse it also sets _inTrenched, which grants
-    /// damage reduction.
+    /// Short random delay before halting; like StopCourse it also sets _inTrenched, which holds the
+    /// troop and grants damage reduction.
     /// </summary>
     IEnumerator StopCourseWaitforInstruction()
     {
@@ -385,6 +385,8 @@ public class TroopAI : MonoBehaviour
         float _waitTime = Random.Range(0.4f, 0.7f);
         yield return new WaitForSeconds(_waitTime);
         _inTrench = true;
+        // AnimationsSetUp clears _inTrench every frame while _inTrenched is unset.
+        _inTrenched = true;
     }
     public void StartCourse()
     {
