@@ -83,6 +83,7 @@ public class UnityAdsManager : MonoBehaviour, IUnityAdsListener
         // removed again in OnDestroy.
         Advertisement.AddListener(this);
         Advertisement.Initialize(gameId, testMode);
+        StartCoroutine(ShowBannerWhenInitialized());
         SetSpin();
         DetectSpin();
         DetectScene();
