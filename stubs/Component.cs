@@ -7,7 +7,12 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        public GameObject gameObject;
+        internal GameObject _gameObject;
+
+        public GameObject gameObject
+        {
+            get { return _gameObject; }
+        }
 
         public Transform transform
         {
@@ -118,7 +123,7 @@ namespace UnityEngine
 
         internal void MoveTo(Transform other)
         {
-            other.gameObject = gameObject;
+            other._gameObject = _gameObject;
             other._position = _position;
             other.rotation = rotation;
             other.localScale = localScale;

@@ -17,7 +17,7 @@ namespace UnityEngine
         {
             this.name = name;
             Transform t = new Transform();
-            t.gameObject = this;
+            t._gameObject = this;
             _components.Add(t);
             Engine._scene.Add(this);
         }
@@ -71,7 +71,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component
         {
             T c = Activator.CreateInstance<T>();
-            c.gameObject = this;
+            c._gameObject = this;
             _components.Add(c);
             if (c is UI.IRectTransformOwner && !(transform is RectTransform))
             {
