@@ -362,8 +362,8 @@ public class TroopAI : MonoBehaviour
         _inTrenched = true;
     }
     /// <summary>
-    /// Short random delay before halting; like StopCourse it also sets _inTrenched, which holds the
-    /// troop and grants damage reduction.
+    /// Short random delay before halting; as in StopCourse, _inTrenched holds the troop and grants
+    /// damage reduction.
     /// </summary>
     IEnumerator StopCourseWaitforInstruction()
     {
