@@ -91,7 +91,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return _parent; }
-            set { SetParent(value); }
         }
 
         /// <summary>Keeps the world position, as the engine's SetParent does by default.</summary>

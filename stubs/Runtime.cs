@@ -114,7 +114,6 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         LinuxPlayer,
-        WindowsPlayer,
         Android
     }
 
@@ -135,7 +134,6 @@ namespace UnityEngine
     public class WWW
     {
         public string text = "";
-        public string error;
 
         public WWW(string url)
         {
@@ -143,10 +141,6 @@ namespace UnityEngine
             if (File.Exists(path))
             {
                 text = File.ReadAllText(path);
-            }
-            else
-            {
-                error = "not found: " + path;
             }
         }
     }
@@ -163,7 +157,6 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public string text;
     }
 
     public class SerializeField : Attribute
