@@ -104,7 +104,6 @@ public class LevelTests : EngineTest
 
     static TutorialManager Tutorial(bool tutorial)
     {
-        SceneManager.buildList = new string[] { "Splash", "Menu", "Battle" };
         LevelManager level = Program.BuildBattle();
         level._tutorial = tutorial;
         level._multiplayerBackground = Hidden("MultiplayerBackground");
