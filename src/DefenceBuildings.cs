@@ -11,5 +11,9 @@ public class DefenceBuildings : MonoBehaviour
     public void Damage(float Damage)
     {
         _health -= Damage;
+        if (_health <= 0)
+        {
+            gameObject.tag = "Dead";
+        }
     }
 }

@@ -89,17 +89,23 @@ public class LevelTests : EngineTest
     }
 
     [Fact]
-    public void ATroopsShotsLowerADefenceBuildingsHealth()
+    public void TroopsShootADefenceBuildingDownAndThenMarchOn()
     {
         Program.BuildBattle()._tutorial = true;
         GameObject building = Program.Point("Team02", 1, 0);
         building.AddComponent<Collider2D>();
         DefenceBuildings defence = building.AddComponent<DefenceBuildings>();
-        defence._health = 50;
+        defence._health = 45;
         defence._damagePoint = new Transform[] { building.transform, building.transform, building.transform };
-        Object.Instantiate(GameManager.Instance._troopListTeam01[0], new Vector3(-3, 0, 0), Quaternion.identity);
+        TroopAI troop = Object.Instantiate(GameManager.Instance._troopListTeam01[0], new Vector3(-3, 0, 0), Quaternion.identity).GetComponent<TroopAI>();
         Engine.Run(3);
-        Assert.True(defence._health < 50);
+        Assert.True(defence._health < 45);
+        float stoodAt = troop.transform.position.x;
+        Engine.Run(6);
+        Assert.True(defence._health <= 0);
+        Assert.Equal("Dead", building.tag);
+        Assert.Null(troop._enemy);
+        Assert.True(troop.transform.position.x > stoodAt);
     }
 
     static TutorialManager Tutorial(bool tutorial)
