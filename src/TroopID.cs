@@ -33,7 +33,6 @@ public class TroopID : MonoBehaviour
     }
     public void SelectedVehicle()
     {
-        // Stores _troopID, not _vehicleID, under the vehicle key.
-        PlayerPrefs.SetInt("SelectedVehicle", _troopID);
+        PlayerPrefs.SetInt("SelectedVehicle", _vehicleID);
     }
 }

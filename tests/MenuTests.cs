@@ -143,7 +143,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void SlotButtonsSaveTheirTroopAndASelectedTroopButtonRemovesItself()
+    public void SlotButtonsSaveTheirTroopOrVehicleAndASelectedTroopButtonRemovesItself()
     {
         TroopID troop = Make<TroopID>();
         troop._troopID = 4;
@@ -155,7 +155,8 @@ public class MenuTests : EngineTest
         troop.Selected05();
         troop.Selected06();
         troop.SelectedVehicle();
-        Assert.All(new[] { "Selected01", "Selected02", "Selected03", "Selected04", "Selected05", "Selected06", "SelectedVehicle" }, k => Assert.Equal(4, PlayerPrefs.GetInt(k)));
+        Assert.All(new[] { "Selected01", "Selected02", "Selected03", "Selected04", "Selected05", "Selected06" }, k => Assert.Equal(4, PlayerPrefs.GetInt(k)));
+        Assert.Equal(9, PlayerPrefs.GetInt("SelectedVehicle"));
         SelectedTroopButton button = Make<SelectedTroopButton>();
         button.BtnClicked();
         Engine.Frame();
