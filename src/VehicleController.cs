@@ -107,7 +107,7 @@ public class VehicleController : MonoBehaviour
             _shootSound.Play();
             GameObject projectileInst = Instantiate(projectile, _bulletPosition.position, _bulletPosition.rotation);
             // Set damage
-            _bulletDamage = projectileInst.GetComponent<Projectile>()._damage;
+            projectileInst.GetComponent<Projectile>()._damage = _bulletDamage;
             projectileInst.GetComponent<Projectile>()._enemy = _enemy.gameObject;
             Debug.Log("Fire Shooted");
             timeBtwShots = _vehicleSpecfication.ShootingSpeed;

@@ -81,6 +81,7 @@ public class LevelTests : EngineTest
         Assert.True(vehicle._enemy == enemy.transform);
         Engine.Run(3);
         Assert.True(enemy._health < 30);
+        Assert.Equal(30 - 2 * 8, enemy._health);
         Assert.True(vehicle._health < 120);
         Assert.Equal(vehicle._health, vehicle._healthSlider.value);
         enemy.transform.position = new Vector3(50, 0, 0);
