@@ -28,6 +28,7 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
+        SetupGameUI();
         if (_throwableSelected && Input.GetMouseButtonDown(0))
         {
             Vector3 target = Camera.main.ScreenToWorldPoint(Input.mousePosition);

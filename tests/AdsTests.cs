@@ -63,10 +63,13 @@ public class AdsTests : EngineTest
     {
         Ads(2, "VideoComplete");
         GameManager game = Make<GameManager>();
+        game._spawnPointsText = Make<Text>();
         game._spawnPoints = 50;
         game.WatchAd();
         UnityAdsManager.instance.ShowRewardedVideo();
         Assert.Equal(250, game._spawnPoints);
+        Engine.Frame();
+        Assert.Equal("250", game._spawnPointsText.text);
         Ads(1, "VideoComplete");
         game = Make<GameManager>();
         game.WatchAd();

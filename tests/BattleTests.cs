@@ -25,6 +25,7 @@ public class BattleTests : EngineTest
         QuietBattle();
         Button[] buttons = Program.TroopNames.Select(n => Program.SpawnButton("SpawnTroop" + n, 50)).ToArray();
         Engine.Frame();
+        Assert.Equal("500", GameManager.Instance._spawnPointsText.text);
         foreach (Button button in buttons)
         {
             button.onClick.Invoke();
