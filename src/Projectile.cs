@@ -109,12 +109,12 @@ public class Projectile : MonoBehaviour
         {
             if (collision.tag == "Team02")
             {
-                if (collision.GetComponent<TroopAI>() != null)
+                if (_enemy.GetComponent<TroopAI>() != null)
                 {
                     _enemy.gameObject.GetComponent<TroopAI>().Damage(_damage);
                     Destroy(this.gameObject);
                 }
-                else if (collision.GetComponent<DefenceBuildings>() != null)
+                else if (_enemy.GetComponent<DefenceBuildings>() != null)
                 {
                     _enemy.gameObject.GetComponent<DefenceBuildings>().Damage(_damage);
                     Destroy(this.gameObject);
@@ -126,7 +126,7 @@ public class Projectile : MonoBehaviour
         {
             if (collision.tag == "Team01")
             {
-                if (collision.GetComponent<TroopAI>() != null)
+                if (_enemy.GetComponent<TroopAI>() != null)
                 {
                     _enemy.gameObject.GetComponent<TroopAI>().Damage(_damage);
                     Destroy(this.gameObject);

@@ -235,6 +235,33 @@ public class BattleTests : EngineTest
     }
 
     [Fact]
+    public void AShotThatTouchesAnotherOpposingColliderFirstStillDamagesItsTarget()
+    {
+        QuietBattle();
+        TroopAI ally = Spawn(Program.Troop("Team01", "Ally"), -5).GetComponent<TroopAI>();
+        ally._moveSpeed = 0;
+        GameObject building = Program.Point("Team02", 5, 0);
+        building.AddComponent<Collider2D>();
+        DefenceBuildings defence = building.AddComponent<DefenceBuildings>();
+        defence._health = 30;
+        defence._damagePoint = new Transform[] { building.transform, building.transform, building.transform };
+        GameObject vehicle = Program.Point("Team01", -2.5f, 0);
+        vehicle.AddComponent<Collider2D>();
+        vehicle.AddComponent<VehicleController>().enabled = false;
+        GameObject troop = Program.Point("Team02", 2.5f, 0);
+        troop.AddComponent<Collider2D>();
+        troop.AddComponent<TroopAI>().enabled = false;
+        Projectile toAlly = Spawn(Program.Shot("Team02"), 0).GetComponent<Projectile>();
+        Projectile toBuilding = Spawn(Program.Shot("Team01"), 0).GetComponent<Projectile>();
+        toAlly._enemy = ally.gameObject;
+        toBuilding._enemy = building;
+        Engine.Run(0.3f);
+        Assert.Equal(20, ally._health);
+        Assert.Equal(20, defence._health);
+        Assert.True(toAlly == null && toBuilding == null);
+    }
+
+    [Fact]
     public void AShotIsRemovedWhenItsTargetDiesOrIsGone()
     {
         QuietBattle();
