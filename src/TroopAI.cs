@@ -109,7 +109,7 @@ public class TroopAI : MonoBehaviour
                     Debug.Log("Enemy Null");
                 }
             }
-            else if (_enemy.GetComponent<VehicleController>()._health > 0)
+            else if (_enemy.GetComponent<VehicleController>() != null)
             {
                 if (_enemy.GetComponent<VehicleController>()._health <= 0)
                 {

@@ -262,6 +262,19 @@ public class BattleTests : EngineTest
     }
 
     [Fact]
+    public void ATroopDropsAVehicleTargetWithNoHealthLeft()
+    {
+        QuietBattle();
+        TroopAI enemy = Spawn(Program.Troop("Team02", "Enemy"), 5).GetComponent<TroopAI>();
+        VehicleController vehicle = Program.Point("Team01", -8, 0).AddComponent<VehicleController>();
+        vehicle.enabled = false;
+        Engine.Frame();
+        enemy._enemy = vehicle.transform;
+        Engine.Frame();
+        Assert.Null(enemy._enemy);
+    }
+
+    [Fact]
     public void AShotIsRemovedWhenItsTargetDiesOrIsGone()
     {
         QuietBattle();
