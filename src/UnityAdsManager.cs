@@ -55,8 +55,8 @@ public class UnityAdsManager : MonoBehaviour, IUnityAdsListener
     }
     public void WheelSpinAd()
     {
-        // Marks rewarded completions as wheel spins, so they enable the wheel button and persist
-        // SpinShowed.
+        // Marks the next rewarded completion as a wheel spin, so it enables the wheel button and
+        // persists SpinShowed.
         _spinWheel = true;
         ShowRewardedVideo();
     }
@@ -162,9 +162,10 @@ public class UnityAdsManager : MonoBehaviour, IUnityAdsListener
                 //执行奖励回调
                 RewardCallBack?.Invoke();
                 // Wheel reward: re-enable the spin and persist SpinShowed as 1, so DetectSpin
-                // reports it after a restart.
+                // reports it after a restart. The flag is cleared so later rewards pay only their own.
                 if(_spinWheel == true)
                 {
+                    _spinWheel = false;
                     LuckWheelTimer.Instance.enableButton();
                     spinAdShowedOnce = true;
                     PlayerPrefs.SetInt("SpinShowed",1);
@@ -238,6 +239,7 @@ public class UnityAdsManager : MonoBehaviour, IUnityAdsListener
                 {
                     if(_spinWheel == true)
                     {
+                        _spinWheel = false;
                         LuckWheelTimer.Instance.enableButton(); 
                         spinAdShowedOnce = true;
                         PlayerPrefs.SetInt("SpinShowed",1);

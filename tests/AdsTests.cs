@@ -54,6 +54,9 @@ public class AdsTests : EngineTest
         Assert.True(LuckWheelTimer.Instance._spinButton.interactable);
         Assert.False(LuckWheelTimer.Instance._watchAds.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("SpinShowed"));
+        LuckWheelTimer.Instance._spinButton.interactable = false;
+        ads.ShowRewardedVideo();
+        Assert.False(LuckWheelTimer.Instance._spinButton.interactable);
         Ads(1, "Failed");
         Assert.False(LuckWheelTimer.Instance._watchAds.gameObject.activeSelf);
     }
@@ -106,5 +109,8 @@ public class AdsTests : EngineTest
         ads._spinWheel = true;
         Advertisement.listeners[0].OnUnityAdsDidFinish(ads.Rewarded, ShowResult.Finished);
         Assert.True(LuckWheelTimer.Instance._spinButton.interactable);
+        LuckWheelTimer.Instance._spinButton.interactable = false;
+        Advertisement.listeners[0].OnUnityAdsDidFinish(ads.Rewarded, ShowResult.Finished);
+        Assert.False(LuckWheelTimer.Instance._spinButton.interactable);
     }
 }
