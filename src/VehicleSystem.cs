@@ -169,6 +169,7 @@ public class VehicleSystem : MonoBehaviour
         else if(TroopsSpecs.Instance._yellowCarLevel == 5)
         {
             _updateButton.interactable = false;
+            _selectButton.interactable = true;
             _updatePriceTxt.text = "Max";
              _yelloCarMaxed = true;
         }
@@ -233,6 +234,7 @@ public class VehicleSystem : MonoBehaviour
         else if(TroopsSpecs.Instance._blackCarLevel == 5)
         {
              _updateButton.interactable = false;
+            _selectButton.interactable = true;
             _updatePriceTxt.text = "Max";
             _blackCarMaxed = true;
 

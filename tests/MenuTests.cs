@@ -110,7 +110,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void ShopRefusesTooFewCoinsLocksAnUnboughtCarAndStopsAtMax()
+    public void ShopRefusesTooFewCoinsLocksAnUnboughtCarAndStopsAtMaxWhereTheCarStaysSelectable()
     {
         PlayerPrefs.SetInt("YellowCarVehicle", 5);
         VehicleSystem shop = Shop(100);
@@ -124,6 +124,9 @@ public class MenuTests : EngineTest
         Assert.Equal(0, TroopsSpecs.Instance._blackCarLevel);
         Assert.Equal(100, MenuManager.Instance._totalCoin);
         Assert.Equal("金币不足", Tip.Instance.txt_com.text);
+        shop.YellowCarVehicle();
+        Engine.Frame();
+        Assert.True(shop._selectButton.interactable);
     }
 
     [Fact]
