@@ -140,11 +140,16 @@ public class MissionDetails : MonoBehaviour
     /// <summary>
     /// Opens the first _levelUnlocked levels: a value of n enables buttons 0 to n-1 and gives them
     /// their unlocked sprites. For example, 3 opens indices 0, 1 and 2. Values of 10 or more open
-    /// all ten, and 0 or below changes nothing. The branches only switch cells on and never set any
-    /// cell back to locked. Both lists need at least min(n, 10) entries.
+    /// all ten, and 0 or below opens none. Every button is disabled first, so a panel reopened for
+    /// another scene keeps no level of the last one open; the sprites are not set back. Both lists
+    /// need at least min(n, 10) entries.
     /// </summary>
     public void Setup()
     {
+        foreach (Button button in _levelsButton)
+        {
+            button.interactable = false;
+        }
         if (_levelUnlocked >= 10)
         {
             _levelsImg[0].sprite = _unlocked[0];

@@ -50,7 +50,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void SceneOpenOpensTheFirstLevelWithNothingSavedAndAtMostTen()
+    public void SceneOpenOpensTheFirstLevelWithNothingSavedAtMostTenAndLocksTheRestAgain()
     {
         MissionDetails missions = Missions();
         missions.Scene01Open();
@@ -58,6 +58,8 @@ public class MenuTests : EngineTest
         PlayerPrefs.SetInt("LevelUnlocked8", 12);
         missions.Scene09Open();
         Assert.All(missions._levelsButton, b => Assert.True(b.interactable));
+        missions.Scene01Open();
+        Assert.Equal(1, missions._levelsButton.Count(b => b.interactable));
     }
 
     static VehicleSystem Shop(int coins)
