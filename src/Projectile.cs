@@ -80,7 +80,7 @@ public class Projectile : MonoBehaviour
                 Destroy(gameObject);
             }
         }
-        else if (_enemy.GetComponent<VehicleController>() != null)
+        else if (_enemy != null && _enemy.GetComponent<VehicleController>() != null)
         {
 
             if (_enemy.GetComponent<VehicleController>()._health < 0)
@@ -88,7 +88,7 @@ public class Projectile : MonoBehaviour
                 Destroy(gameObject);
             }
         }
-        else if (_enemy.GetComponent<DefenceBuildings>() != null)
+        else if (_enemy != null && _enemy.GetComponent<DefenceBuildings>() != null)
         {
             if (_enemy.GetComponent<DefenceBuildings>()._health < 0)
             {
