@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Reward popup that survives scene loads. Only the first instance is stored in Instance.
+/// Reward popup that survives scene loads. Only the first instance is stored in Instance; a copy
+/// that a reloaded scene brings destroys itself.
 /// </summary>
 public class PanelReward : MonoBehaviour
 {
@@ -16,6 +17,7 @@ public class PanelReward : MonoBehaviour
     void Awake()
     {
         if (Instance == null) Instance = this;
+        else Destroy(gameObject);
         DontDestroyOnLoad(gameObject);
     }
     void OnEnable()
