@@ -24,9 +24,9 @@ public class TroopsSpawn : MonoBehaviour
         // Copies the shared point pool every frame, so this local value mirrors the GameManager
         // total.
         _spawnPoints = GameManager.Instance._spawnPoints;
-        UpdateBtuuon();
+        UpdateButton();
     }
-    private void UpdateBtuuon()
+    private void UpdateButton()
     {
         // While _justSpawned is set the cooldown owns the button state and this check is skipped.
         if (!_justSpawned)
