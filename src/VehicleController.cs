@@ -61,7 +61,7 @@ public class VehicleController : MonoBehaviour
         if(_vehicleReached==true && Destroyed == false && _health <= 0)
         {
             Destroyed = true;
-            Destoyed();
+            ShowDestroyed();
             Lose.instance.Lost();
         }
         else
@@ -73,11 +73,11 @@ public class VehicleController : MonoBehaviour
                     UpdateShootTime();
                 }
                 // waypointIndex equals Length once the last waypoint is hit. From then on
-                // VehicleReched runs every frame.
+                // VehicleReached runs every frame.
                 if(waypointIndex == waypoints.Length)
                 {
                     _vehicleReached=true;
-                    VehicleReched();
+                    VehicleReached();
                 }else
                 {
                     Move();
@@ -85,12 +85,12 @@ public class VehicleController : MonoBehaviour
             }
         }
     }
-    void Destoyed()
+    void ShowDestroyed()
     {
         _vehicleImage.sprite = _destroyedSprits;
         _healthSlider.gameObject.SetActive(false);
     }
-    void VehicleReched()
+    void VehicleReached()
     {
         if(_vehicleReached == true)
         {
