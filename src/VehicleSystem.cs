@@ -56,7 +56,7 @@ public class VehicleSystem : MonoBehaviour
             _updatePriceTxt.text = "升级 \n" + _updatePrice.ToString();
             BlackCarVehicle();
         }
-        UpdateVehiclepSelection();
+        UpdateVehicleSelection();
     }
     public void CLose()
     {
@@ -69,7 +69,7 @@ public class VehicleSystem : MonoBehaviour
         yield return new WaitForSeconds(.9f);
         _infoPanel.SetActive(false);
     }
-    void UpdateVehiclepSelection()
+    void UpdateVehicleSelection()
     {
         if(_vehicle == Vehicles.YellowCar)
         {
@@ -193,7 +193,7 @@ public class VehicleSystem : MonoBehaviour
         _mobility.value = TroopsSpecs.Instance._blackCarMoveSpeed ;
         SetBlackCarVehicleValue();
     }
-    IEnumerator VBlackCarVehicleTime()
+    IEnumerator BlackCarVehicleTime()
     {
         if(_vehicle == Vehicles.BlackCar)
         {
@@ -265,7 +265,7 @@ public class VehicleSystem : MonoBehaviour
                TroopsSpecs.Instance._blackCarLevel += 1;
                 PlayerPrefs.SetInt("BlackCarVehicle",TroopsSpecs.Instance._blackCarLevel);
                 SetBlackCarVehicleValue();
-                StartCoroutine(VBlackCarVehicleTime());
+                StartCoroutine(BlackCarVehicleTime());
                 MenuManager.Instance.SetTotalCoin();
             }
         }else
