@@ -67,12 +67,12 @@ public class SkinManager : MonoBehaviour
     /// Category and Label must match the sprite library entries exactly, or the resolver has no
     /// sprite to show.
     /// </summary>
-    public void ChangeSkin(SpriteResolver Rosolver,string Category, string Label)
+    public void ChangeSkin(SpriteResolver Resolver,string Category, string Label)
     {
-        Rosolver.SetCategoryAndLabel(Category, Label);
+        Resolver.SetCategoryAndLabel(Category, Label);
         // Pushes the resolved sprite to the renderer straight away instead of waiting for the
         // resolver's next update.
-        Rosolver.ResolveSpriteToSpriteRenderer();
+        Resolver.ResolveSpriteToSpriteRenderer();
     }
 
 

@@ -142,11 +142,11 @@ public class UnityAdsManager : MonoBehaviour, IUnityAdsListener
 
     #region Video
     //展示广告
-    public void ShowRewardedVideo(System.Action succesAction = null, string clickTarget = null)
+    public void ShowRewardedVideo(System.Action successAction = null, string clickTarget = null)
     {
         tempClickTarget = clickTarget;
         //传入回调方法
-        RewardCallBack = succesAction;
+        RewardCallBack = successAction;
         //调用外部广告接口
         receiveObj.Instance.ShowRewardVideoAd();
     }
