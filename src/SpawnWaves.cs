@@ -28,13 +28,11 @@ public class SpawnWaves : MonoBehaviour
         // "UnlockedTroopsCount" sets how many enemy types can appear.
         if (!PlayerPrefs.HasKey("EnemyUnlocked"))
         {
-            int y = PlayerPrefs.GetInt("UnlockedTroopsCount");
-            _unlockedTroops = y;
+            _unlockedTroops = PlayerPrefs.GetInt("UnlockedTroopsCount");
         }
         else
         {
-            int x = PlayerPrefs.GetInt("EnemyUnlocked");
-            _unlockedTroops = x;
+            _unlockedTroops = PlayerPrefs.GetInt("EnemyUnlocked");
         }
 	}
 
@@ -61,7 +59,7 @@ public class SpawnWaves : MonoBehaviour
                 int random = Random.Range(0, spawnPoints.Length);
                 // The troop is picked only from the first _unlockedTroops prefabs, because the
                 // maximum is excluded. That count must be from 1 up to the array length.
-                GameObject _troop = Instantiate(_team02Troops[Random.Range(0, _unlockedTroops)], spawnPoints[random].transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                GameObject _troop = Instantiate(_team02Troops[Random.Range(0, _unlockedTroops)], spawnPoints[random].transform.position, Quaternion.Euler(0, 180, 0));
                 _troop.transform.SetParent(spawnPoints[random].transform);
                 yield return new WaitForSeconds(spawnWait);
             }
@@ -82,7 +80,7 @@ public class SpawnWaves : MonoBehaviour
                 int random = Random.Range(0, spawnPoints.Length);
                 // A 180° turn around Y makes the troop face the other way from the prefab's
                 // default facing.
-                GameObject _troop = Instantiate(_team02Troops[Random.Range(0, _unlockedTroops)], spawnPoints[random].transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                GameObject _troop = Instantiate(_team02Troops[Random.Range(0, _unlockedTroops)], spawnPoints[random].transform.position, Quaternion.Euler(0, 180, 0));
                 _troop.transform.SetParent(spawnPoints[random].transform);
                 yield return new WaitForSeconds(spawnWait);
             }
