@@ -46,14 +46,12 @@ public class Test : MonoBehaviour
             // Splitting on both CR and LF turns each CRLF into one empty entry, and empty entries
             // are skipped below.
             tempstr = www.text.Split('\r', '\n');
-            int count = 0;
             SentiWords.Clear();
             for (int i = 0; i < tempstr.Length; i++)
             {
                 if (tempstr[i] != "")
                 {
                     SentiWords.Add(tempstr[i]);
-                    count++;
                 }
             }
         }
