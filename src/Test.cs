@@ -9,7 +9,7 @@ public class Test : MonoBehaviour
 {
     public static Test Instance;
 
-    List<string> SentiWords = new List<string>();
+    List<string> _forbiddenWords = new List<string>();
 
     string[] tempstr;
     public TextAsset txt;
@@ -46,12 +46,12 @@ public class Test : MonoBehaviour
             // Splitting on both CR and LF turns each CRLF into one empty entry, and empty entries
             // are skipped below.
             tempstr = www.text.Split('\r', '\n');
-            SentiWords.Clear();
+            _forbiddenWords.Clear();
             for (int i = 0; i < tempstr.Length; i++)
             {
                 if (tempstr[i] != "")
                 {
-                    SentiWords.Add(tempstr[i]);
+                    _forbiddenWords.Add(tempstr[i]);
                 }
             }
         }
@@ -62,9 +62,9 @@ public class Test : MonoBehaviour
     /// </summary>
     public bool CheckName(string t) {
        
-        for (int i = 0; i < SentiWords.Count; i++)
+        for (int i = 0; i < _forbiddenWords.Count; i++)
         {
-            if (t.Contains(SentiWords[i]))
+            if (t.Contains(_forbiddenWords[i]))
             {
                 return true;
             }
