@@ -105,7 +105,7 @@ public class VehicleSystem : MonoBehaviour
         }
     }
 
-    #region VehicleCar
+    #region YellowCar
     public void YellowCarVehicle()
     {
         _vehicle = Vehicles.YellowCar;
